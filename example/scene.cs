@@ -21,7 +21,7 @@ public class scene
         Host.NewScene();
         new GameObject("Main Camera").AddComponent<Camera>().transform.position = new Vector3(0, 0, -10);
         // zombie_frame at x 5, left of the player; the rest from x 15 to 45, 5 apart.
-        objects = names.Select((name, i) => new GameObject(name)).ToArray();
+        objects = names.Select(name => new GameObject(name)).ToArray();
         for (int i = 0; i < objects.Length; i++)
         {
             objects[i].transform.position = new Vector3(i == 0 ? 5 : 10 + 5 * i, 0, 0);
