@@ -14,7 +14,6 @@ public class scene
     public Text txt;
     public item1 Item1;
     public select SELECT;
-    public Touch_move touch_move;
 
     public scene()
     {
@@ -41,7 +40,7 @@ public class scene
         Item1.item_sprite = new[] { "hand", "planeRed3", "playerShip1_red", "hud_keyBlue" }.Select(n => new Sprite { name = n }).ToArray();
         SELECT = inventory.AddComponent<select>();
         SELECT.select_item = slots();
-        touch_move = new GameObject("game").AddComponent<Touch_move>();
+        Touch_move touch_move = new GameObject("game").AddComponent<Touch_move>();
         touch_move.player = player;
         touch_move.text_frame = text_frame;
         touch_move.txt = txt;
